@@ -18,8 +18,15 @@ internal static class ServiceHelper
 				service.Stop();
 
 				//wait 20 seconds
-				service.WaitForStatus(ServiceControllerStatus.Stopped,
-					new TimeSpan(0, 0, 20));
+				try
+				{
+					service.WaitForStatus(ServiceControllerStatus.Stopped,
+						new TimeSpan(0, 0, 20));
+				}
+				catch (System.ServiceProcess.TimeoutException)
+				{
+					service.Refresh();
+				}
 
 				//bad case: the service still running (might be hanged
 				//or something like that)

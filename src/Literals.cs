@@ -1,0 +1,5 @@
+internal static class Literals
+{
+	public const string CMC_SERVICENAME = "PridelioTelepracticeService";
+	public const string CMC_SERVICEPROCESSNAME = "PridelioLM.TelePracticeService";
+}
